@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum Estados
+{
+	Tranquilo,
+	Advertencia,
+	Moviendo,
+	Corriendo,
+	Ofensivo
+}
