@@ -5,5 +5,6 @@ public enum CameraType
 {
 	FP,
 	SP,
-	TP
+	TP,
+	Primera = FP
 }

@@ -212,7 +212,7 @@ public class FotoExp : MonoBehaviour
 		// Points drop 2 per unit of distance, so a hit at 10 units scores 80, and hits beyond 50
 		// units would score negative.
 		puntuacion.masPuntos(100 - Mathf.RoundToInt(Mathf.Abs(c.distance * 2)));
-		point.Point = 100 - Mathf.RoundToInt(Mathf.Abs(c.distance * 2));
+		point.Puntos = 100 - Mathf.RoundToInt(Mathf.Abs(c.distance * 2));
 		point.PointSkin = pe;
 		point.PointSkinShadow = pes;
 		// The floating point display removes itself after three seconds.
