@@ -28,24 +28,24 @@ public class CameraScr : MonoBehaviour
 	public virtual void SetCamValues()
 	{
 		if (CamType == CameraType.Primera)
-		{
 			CamType = CameraType.TP;
-			transform.rotation = Quaternion.Euler(0, target.eulerAngles.y, 0);
-		}
 		else
 			CamType = CameraType.Primera;
+		if (target && CamType == CameraType.TP)
+			transform.rotation = Quaternion.Euler(0, target.eulerAngles.y, 0);
 		Seguir();
 	}
 	
 	public virtual void LateUpdate()
 	{
-		if (target)
-			Seguir();
+		Seguir();
 		tiempoNombre -= Time.deltaTime;
 	}
 	
 	public virtual void Seguir()
 	{
+		if (!target)
+			return;
 		if (CamType == CameraType.Primera)
 		{
 			transform.position = target.position + Vector3.up * alturaCabeza;

@@ -45,8 +45,11 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Destroys the scene, builds level index, wakes it and sends OnLevelWasLoaded.</summary>
-        public static void Load(int index)
+        /// <summary>Starts the game at level index: builds it and wakes it.</summary>
+        public static void Load(int index) => Load(index, false);
+
+        /// <summary>Destroys the scene, builds level index, wakes it and, for Application.LoadLevel, sends OnLevelWasLoaded.</summary>
+        static void Load(int index, bool loadLevel)
         {
             foreach (var o in objects.Where(o => o.inScene).ToList()) Remove(o);
             routines.Clear(); destroys.Clear(); pendingLevel = null;
@@ -56,7 +59,8 @@ namespace UnityEngine
             Application.loadedLevel = index;
             Application.loadedLevelName = level.name ?? "";
             foreach (var o in Scene) Wake(o);
-            foreach (var b in Scripts) Send(b, "OnLevelWasLoaded", index);
+            if (loadLevel)
+                foreach (var b in Scripts) Send(b, "OnLevelWasLoaded", index);
         }
 
         /// <summary>Runs one frame of dt seconds, scaled by Time.timeScale.</summary>
@@ -90,7 +94,7 @@ namespace UnityEngine
                 if (d.o is GameObject go) Remove(go);
                 else if (d.o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
             }
-            if (pendingLevel is int next) Load(next);
+            if (pendingLevel is int next) Load(next, true);
         }
 
         /// <summary>Runs frames of step seconds for the given time.</summary>
