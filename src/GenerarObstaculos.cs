@@ -42,9 +42,9 @@ posicionesX[i] = (tamanoTerreno.x/3*(i+1) + tamanoTerreno.x/3*(i))/2;
 
 puntoGenerador.y = 1;
 
-// jugador must already be set by Main, or this throws. The start uses the player's y, not z, plus
+// jugador must already be set by Main, or this throws. The start is the player's z, plus
 // 50 plus one spacing.
-for (int posz = (int)(jugador.transform.position.y + 50+ espacioObstaculos); posz < limiteFinal; posz+=espacioObstaculos)
+for (int posz = (int)(jugador.transform.position.z + 50+ espacioObstaculos); posz < limiteFinal; posz+=espacioObstaculos)
 {
 
 if (posz < limiteFinal)

@@ -42,7 +42,7 @@ for (int i = 0; i < 3; i++)
 posicionesX[i] = (tamanoTerreno.x/3*(i+1) + tamanoTerreno.x/3*(i))/2;
 }
 
-for (int posz = (int)(jugador.transform.position.y + 50+ espacioObstaculos); posz < limiteFinal; posz+=espacioObstaculos)
+for (int posz = (int)(jugador.transform.position.z + 50+ espacioObstaculos); posz < limiteFinal; posz+=espacioObstaculos)
 {
 
 if (posz < limiteFinal)

@@ -46,7 +46,7 @@ posicionesX[i] = (ancho/3*(i+1) + ancho/3*(i))/2;
 }
 
 // Obstacles stop before largo, regardless of the terrain length.
-for (int posz = (int)(jugador.transform.position.y + 50+ espacioObstaculos); posz < largo; posz+=espacioObstaculos)
+for (int posz = (int)(jugador.transform.position.z + 50+ espacioObstaculos); posz < largo; posz+=espacioObstaculos)
 {
 
 if (posz < largo)
