@@ -112,7 +112,7 @@ namespace UnityEngine
     /// <summary>Records what each OnGUI drew this frame; Button answers the caller's click.</summary>
     public static class GUI
     {
-        public record Drawn(string text, Texture texture, Color color, GUISkin skin);
+        public record Drawn(string text, Texture texture, Color color);
 
         /// <summary>What was drawn in the last frame, in order.</summary>
         public static readonly List<Drawn> drawn = new();
@@ -123,14 +123,14 @@ namespace UnityEngine
 
         internal static void Reset() { drawn.Clear(); click = null; color = Color.white; skin = null; }
 
-        public static void Label(Rect position, string text, GUIStyle style = null) => drawn.Add(new(text, null, color, skin));
+        public static void Label(Rect position, string text, GUIStyle style = null) => drawn.Add(new(text, null, color));
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true, float imageAspect = 0)
-            => drawn.Add(new(null, image, color, skin));
+            => drawn.Add(new(null, image, color));
 
         public static bool Button(Rect position, string text)
         {
-            drawn.Add(new(text, null, color, skin));
+            drawn.Add(new(text, null, color));
             return click == text;
         }
     }

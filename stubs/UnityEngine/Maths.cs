@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3
@@ -76,8 +75,6 @@ namespace UnityEngine
         /// <summary>Rotates z degrees about z, then x about x, then y about y.</summary>
         public static Quaternion Euler(float x, float y, float z) =>
             AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-
-        public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
         internal static Quaternion LookRotation(Vector3 f)
         {

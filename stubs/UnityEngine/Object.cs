@@ -19,7 +19,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         public static void Destroy(Object o) => Destroy(o, 0);
         public static void Destroy(Object o, float t) => Engine.destroys.Add((o, Time.time + t));
@@ -68,8 +67,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public Transform transform { get; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -211,7 +208,7 @@ namespace UnityEngine
             set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 forward => rotation * Vector3.forward;
 
         public void Translate(Vector3 v) => position += rotation * v;

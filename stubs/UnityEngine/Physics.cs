@@ -76,7 +76,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -107,7 +106,7 @@ namespace UnityEngine
                 }
                 if (inside || near > far || near > best) continue;
                 best = near;
-                hit = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+                hit = new RaycastHit { collider = c, distance = near };
             }
             return hit.collider != null;
         }
