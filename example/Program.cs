@@ -29,7 +29,7 @@ static class Program
         Transform leon = null, cebra = null;
         Engine.Level(1, "Safari", () =>
         {
-            Caja<Transform>(Objeto("Suelo", "Suelo", new Vector3(0, -0.5f, 0)), new Vector3(200, 1, 200));
+            Objeto("Suelo", "Suelo", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
             var terreno = Objeto("Terreno", "Escenario", Vector3.zero);
             for (int i = 0; i < 2; i++)
             {

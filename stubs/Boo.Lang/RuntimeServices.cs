@@ -1,6 +1,5 @@
 // Stand-in for the Boo.Lang runtime that code converted from UnityScript calls: late-bound slices,
 // truth values, string addition and property sets, done by reflection.
-using System;
 
 namespace Boo.Lang.Runtime
 {
@@ -13,14 +12,7 @@ namespace Boo.Lang.Runtime
             property.SetValue(target, args[^1], args[..^1]);
         }
 
-        public static bool ToBool(object value) => value switch
-        {
-            null => false,
-            bool b => b,
-            string s => s.Length > 0,
-            IConvertible c => c.ToDouble(null) != 0,
-            _ => true,
-        };
+        public static bool ToBool(object value) => value is bool b ? b : value != null;
 
         public static string op_Addition(int lhs, string rhs) => lhs + rhs;
 

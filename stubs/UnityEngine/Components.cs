@@ -39,7 +39,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material own;
-        public Material material { get => own ??= new Material(); set => own = value; }
+        public Material material => own ??= new Material();
     }
 
     public class AudioClip : Object { }

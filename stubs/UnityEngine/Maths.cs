@@ -121,7 +121,7 @@ namespace UnityEngine
     {
         static readonly System.Random random = new();
 
-        public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
+        public static int Range(int min, int max) => random.Next(min, max);
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
