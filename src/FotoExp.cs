@@ -258,9 +258,9 @@ public class FotoExp : MonoBehaviour
 						GUI.color = Color.red;
 					Vector3 threeDPos = camera.WorldToScreenPoint(mira.position);
 					
-					// Turns the crosshair green only within one unit less than the capture limit,
-					// so edge-of-range shots show red.
-					if (poderfoto.distance <= limiteCamara - 1)
+					// Turns the crosshair green only on a hit within one unit less than the capture
+					// limit, so edge-of-range shots and misses show red.
+					if (poderfoto.collider && poderfoto.distance <= limiteCamara - 1)
 					{
 						GUI.color = Color.green;
 					}

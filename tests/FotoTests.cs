@@ -75,6 +75,9 @@ public class FotoTests : Escena
         leon.transform.position = new Vector3(0, 0, 31);
         Engine.Step(0.02f);
         Assert.Equal(Color.red, GUI.drawn.Single(d => d.texture == f.texmira).color);
+        leon.transform.position = new Vector3(9, 0, 0);
+        Engine.Step(0.02f);
+        Assert.Equal(Color.red, GUI.drawn.Single(d => d.texture == f.texmira).color);
         Tecla(KeyCode.O);
         float wide = Camera.main.fieldOfView;
         f.zoom = 5;
