@@ -24,6 +24,7 @@ public class CameraScr : MonoBehaviour
 	
 	/// <summary>
 	/// Switches between first and third person. Third person starts behind the target, facing its way.
+	/// The FotoExp on this object is on in first person and off in third.
 	/// </summary>
 	public virtual void SetCamValues()
 	{
@@ -31,6 +32,7 @@ public class CameraScr : MonoBehaviour
 			CamType = CameraType.TP;
 		else
 			CamType = CameraType.Primera;
+		((FotoExp)GetComponent(typeof(FotoExp))).enabled = CamType == CameraType.Primera;
 		if (target && CamType == CameraType.TP)
 			transform.rotation = Quaternion.Euler(0, target.eulerAngles.y, 0);
 		Seguir();

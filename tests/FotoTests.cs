@@ -27,6 +27,7 @@ public class FotoTests : Escena
         Assert.Equal(Screen.width, f.Tomadas[0].width);
         Assert.Equal(80, f.puntuacion.puntos);
         Assert.True(Dibujado("+80") && Dibujado("Leon"));
+        f.GetComponent<CameraScr>().SetCamValues();
         Pulsar("Fire1");
         Assert.Equal(4, f.rollos);
         Engine.Run(3);

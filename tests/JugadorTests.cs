@@ -73,9 +73,9 @@ public class JugadorTests : Escena
         Pulsar("Y");
         Assert.Equal(CameraType.Primera, cam.CamType);
         Assert.Equal(c.transform.position + Vector3.up * cam.alturaCabeza, cam.transform.position);
-        c.CPrefab.GetComponent<FotoExp>().enabled = false;
-        Engine.Step(0.02f);
-        Assert.False(c.GetComponent<MouseLook>().enabled);
+        Assert.True(c.CPrefab.GetComponent<FotoExp>().enabled && c.GetComponent<MouseLook>().enabled);
+        Pulsar("Y");
+        Assert.False(c.CPrefab.GetComponent<FotoExp>().enabled || c.GetComponent<MouseLook>().enabled);
     }
 
     [Fact]
