@@ -384,9 +384,10 @@ public class CH_Controller : MonoBehaviour
             previousFrameTime = currentFrameTime;
             Movement();
         }
-        // Force equals gravity times mass, so the acceleration is gravity (10 by default) whatever
-        // the mass. This runs even while paused or lost.
-        rigidbody.AddForce(new Vector3(0, -gravity * rigidbody.mass, 0));
+        // The impulse is gravity times mass times the frame's time, so the acceleration is gravity
+        // (10 by default) whatever the mass or frame rate. This runs even while paused or lost, when
+        // a frame's time of 0 adds nothing.
+        rigidbody.AddForce(new Vector3(0, -gravity * rigidbody.mass * Time.deltaTime, 0), ForceMode.Impulse);
     }
 
     /// <summary>

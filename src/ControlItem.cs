@@ -87,6 +87,7 @@ public class ControlItem : MonoBehaviour
         efex.audio.Play();
         Destroy(Info);
         yield return new WaitForSeconds(UnityEngine.Random.Range(minDelay, maxDelay));
+        SpawnItem();
     }
 
     public virtual void Main()

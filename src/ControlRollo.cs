@@ -86,6 +86,7 @@ public class ControlRollo : MonoBehaviour
         efex.audio.Play();
         Destroy(Info);
         yield return new WaitForSeconds(UnityEngine.Random.Range(minDelay, maxDelay));
+        SpawnItem();
     }
 
     public virtual void Main()

@@ -10,12 +10,11 @@ public bool pisando = false;
 
 public string[] puedepisar;
 
-private string nombres = "";
+private string nombres = ",";
 public void Start () {
 for (int num = 0; num < puedepisar.Length; num++) {
-// The tags are joined into one string, so a match is a substring test: "Piso" also matches a tag
-// "PisoAlto", and an empty tag always matches.
-nombres += puedepisar[num];
+// The tags are joined into one string, each followed by a comma, such as ",Piso,Agua,".
+nombres += puedepisar[num] + ",";
 }
 }
 
@@ -26,7 +25,7 @@ public void Update () {
 public void OnTriggerStay (Collider c) {
 // Each staying collider overwrites the flag, so with several overlaps the last one reported in the
 // frame decides it.
-if (nombres.Contains(c.gameObject.tag)) {
+if (nombres.Contains("," + c.gameObject.tag + ",")) {
 pisando = true;
 } else {
 pisando = false;

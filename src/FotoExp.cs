@@ -52,12 +52,12 @@ public class FotoExp : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		// In the editor, dataPath ends in "Assets"; removing it leaves the project folder, so
+		// In the editor, dataPath ends in "Assets"; removing that end leaves the project folder, so
 		// screenshot paths resolve beside the project.
 		if (Application.isEditor)
 		{
 			ruta = Application.dataPath;
-			ruta = ruta.Replace("Assets", "");
+			ruta = ruta.Substring(0, ruta.Length - "Assets".Length);
 		}
 		else
 			ruta = Application.dataPath + "";

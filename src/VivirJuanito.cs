@@ -5,8 +5,8 @@ public class VivirJuanito : MonoBehaviour
 {
 	public virtual void Awake()
 	{
-		GameObject juanito = GameObject.Find("Juanito");
-		// Find returns only active objects, so this call requires Juanito to already be active.
+		// GameObject.Find sees only active objects; this lookup finds Juanito while inactive too.
+		GameObject juanito = (GameObject)System.Array.Find(Resources.FindObjectsOfTypeAll(typeof(GameObject)), o => o.name == "Juanito");
 		juanito.SetActive(true);
 	}
 

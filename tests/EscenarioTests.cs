@@ -86,11 +86,11 @@ public class DecoradoTests : Escena
     }
 
     [Fact]
-    public void VivirJuanitoKeepsJuanitoActive()
+    public void VivirJuanitoActivatesJuanito()
     {
         Cargar(() =>
         {
-            Objeto("Juanito", Vector3.zero);
+            Objeto("Juanito", Vector3.zero).SetActive(false);
             Objeto("Vida", Vector3.zero, typeof(VivirJuanito));
         });
         Engine.Step(0.02f);

@@ -186,6 +186,10 @@ public class JugadorTests : Escena
         Assert.Empty(GameObject.FindGameObjectsWithTag("Item"));
         Assert.Equal(6, f.rollos);
         Assert.Equal(2, sonido.audio.played.Count);
+        c.transform.position = new Vector3(0, 1, 0);
+        Engine.Run(5);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Rollo").Length);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Item"));
     }
 
     [Fact]

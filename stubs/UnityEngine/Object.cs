@@ -219,4 +219,10 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
+
+    public static class Resources
+    {
+        /// <summary>Every object of the type, active or not, prefabs included.</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type) => Engine.objects.Where(type.IsInstanceOfType).ToArray();
+    }
 }
