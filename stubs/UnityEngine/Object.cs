@@ -1,5 +1,5 @@
 // Stand-in for Unity's scene objects (Object, GameObject, Component, Behaviour, MonoBehaviour,
-// Transform). A plain stand-in for the host engine: it keeps the scene so the game's scripts can run.
+// Transform, Resources). A plain stand-in for the host engine: it keeps the scene so the game's scripts can run.
 using System;
 using System.Collections;
 using System.Collections.Generic;
